@@ -1,0 +1,8 @@
+namespace DataLib
+{
+	public enum IrCommandType
+	{
+		Small,
+		Long
+	}
+}

@@ -1,0 +1,8 @@
+namespace DataLib
+{
+	public enum VariableDataType
+	{
+		Int,
+		Float
+	}
+}
