@@ -435,7 +435,7 @@ namespace CodeGenerator
                             }
                             if (Oper != opers[opers.Count - 1])
                             {
-                                if (script.LogicType == LogicType.And)
+                                if (script.LogicType == LogicType.Conjunction)
                                     stream.Write(") && ");
                                 else
                                     stream.Write(") || ");
@@ -456,9 +456,9 @@ namespace CodeGenerator
                             {
                                 if (rightObj1 is Device)
                                 {
-                                    // A Data field is compared against the int slot, and every
+                                    // An Int field is compared against the int slot, and every
                                     // other field type against the float slot.
-                                    if ((rightObj2 as DeviceField).DataType == FieldDataType.Data)
+                                    if ((rightObj2 as DeviceField).DataType == FieldDataType.Int)
                                     {
                                         // The receive call and the comparison are wrapped in their
                                         // own parentheses. The comparison runs only after
@@ -534,7 +534,7 @@ namespace CodeGenerator
                         // branches, and it must run before continue.
                         if (Oper != opers[opers.Count - 1])
                         {
-                            if (script.LogicType == LogicType.And)
+                            if (script.LogicType == LogicType.Conjunction)
                                 stream.Write(") && ");
                             else
                                 stream.Write(") || ");
@@ -791,13 +791,13 @@ namespace CodeGenerator
                                 break;
                         }
                         stream.Write(TimeCompareCode(datetime, operation));
-                        // Unlike the other separators, this one checks for Or explicitly. A
-                        // LogicType that is neither And nor Or writes no separator between terms.
+                        // Unlike the other separators, this one checks for Disjunction explicitly. A
+                        // LogicType that is neither Conjunction nor Disjunction writes no separator between terms.
                         if (Oper != opers[opers.Count - 1])
                         {
-                            if (script.LogicType == LogicType.And)
+                            if (script.LogicType == LogicType.Conjunction)
                                 stream.Write(") && ");
-                            else if (script.LogicType == LogicType.Or)
+                            else if (script.LogicType == LogicType.Disjunction)
                                 stream.Write(") || ");
                         }
                         else
@@ -845,7 +845,7 @@ namespace CodeGenerator
                 // side.
                 if (Oper != opers[opers.Count - 1])
                 {
-                    if (script.LogicType == LogicType.And)
+                    if (script.LogicType == LogicType.Conjunction)
                         stream.Write(") && ");
                     else
                         stream.Write(") || ");
@@ -929,17 +929,17 @@ namespace CodeGenerator
                         }
                         else if (Oper.SignOperation == "послать с параметром")
                         {
-                            // Defaults to int. A device field whose type is neither Data nor Node
+                            // Defaults to int. A device field whose type is neither Int nor Float
                             // keeps the int slot.
                             bool isIntParam = true;
                             if (rightObj1 is Device)
                             {
-                                if ((rightObj2 as DeviceField).DataType == FieldDataType.Data)
+                                if ((rightObj2 as DeviceField).DataType == FieldDataType.Int)
                                 {
                                     isIntParam = true;
                                     stream.Write("pTmpInt[1] = ");
                                 }
-                                else if ((rightObj2 as DeviceField).DataType == FieldDataType.Node)
+                                else if ((rightObj2 as DeviceField).DataType == FieldDataType.Float)
                                 {
                                     isIntParam = false;
                                     stream.Write("pTmpFlt[1] = ");
@@ -1108,9 +1108,9 @@ namespace CodeGenerator
                     {
                         if (leftObj1 is Device)
                         {
-                            // A Data field reads the int slot, and every other field type reads
+                            // An Int field reads the int slot, and every other field type reads
                             // the float slot.
-                            if ((leftObj2 as DeviceField).DataType == FieldDataType.Data)
+                            if ((leftObj2 as DeviceField).DataType == FieldDataType.Int)
                             {
                                 stream.Write("pTmpInt[0]");
                             }

@@ -487,6 +487,7 @@ namespace CONFIGURATOR
             this.Dns2Box.PromptChar = ' ';
             this.Dns2Box.Size = new System.Drawing.Size(100, 20);
             this.Dns2Box.TabIndex = 11;
+            this.Dns2Box.Leave += new System.EventHandler(this.IpBox_Leave);
             // 
             // label20
             // 
@@ -504,6 +505,7 @@ namespace CONFIGURATOR
             this.Dns1Box.PromptChar = ' ';
             this.Dns1Box.Size = new System.Drawing.Size(100, 20);
             this.Dns1Box.TabIndex = 9;
+            this.Dns1Box.Leave += new System.EventHandler(this.IpBox_Leave);
             // 
             // label19
             // 
@@ -521,6 +523,7 @@ namespace CONFIGURATOR
             this.GateWayBox.PromptChar = ' ';
             this.GateWayBox.Size = new System.Drawing.Size(100, 20);
             this.GateWayBox.TabIndex = 7;
+            this.GateWayBox.Leave += new System.EventHandler(this.IpBox_Leave);
             // 
             // label18
             // 
@@ -538,6 +541,7 @@ namespace CONFIGURATOR
             this.MaskBox.PromptChar = ' ';
             this.MaskBox.Size = new System.Drawing.Size(100, 20);
             this.MaskBox.TabIndex = 5;
+            this.MaskBox.Leave += new System.EventHandler(this.IpBox_Leave);
             // 
             // label17
             // 
@@ -562,6 +566,7 @@ namespace CONFIGURATOR
             this.IpBox.PromptChar = ' ';
             this.IpBox.Size = new System.Drawing.Size(100, 20);
             this.IpBox.TabIndex = 2;
+            this.IpBox.Leave += new System.EventHandler(this.IpBox_Leave);
             // 
             // label16
             // 

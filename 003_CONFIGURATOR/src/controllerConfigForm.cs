@@ -17,7 +17,7 @@ namespace CONFIGURATOR
             InitializeComponent();
         }
 
-        private byte[] GenerateMD5fromPass(string source)
+        internal static byte[] GenerateMD5fromPass(string source)
         {
             byte[] data = System.Text.Encoding.Default.GetBytes(source);
             System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();

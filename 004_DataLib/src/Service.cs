@@ -129,7 +129,9 @@ namespace DataLib
             if(!PCLDriver.GetInfo("PLC_Info.dat"))
                 return;
 
-            StreamReader sr = new StreamReader("PLC_Info.dat");
+            // Read into memory, so no handle is left open to block the next GetInfo from
+            // rewriting the file.
+            StreamReader sr = new StreamReader(new MemoryStream(File.ReadAllBytes("PLC_Info.dat")));
 
             // The first line must be exactly "[SPIDER PLC]". Otherwise the defaults set above are
             // kept and no flags are read.

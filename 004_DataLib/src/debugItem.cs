@@ -15,6 +15,7 @@ namespace DataLib
     {
         public const int width = 200;
         public object data;
+        public spiderprotocol.PLC_SPIDER_API driver;
         private List<TextBox> textBoxes = new List<TextBox>();
 
         public void CreateViewer(Control parentConteiner, int top, int left)
@@ -53,11 +54,17 @@ namespace DataLib
         }
         public void ReadValues()
         {
-
+            Device device = data as Device;
+            for (int i = 0; i < textBoxes.Count; i++)
+                textBoxes[i].Text = Convert.ToString(driver.GetNodeVar(device.InterFace, device.Address, (device.Type.Fields[i] as DeviceField).Address));
         }
         public void WriteValue()
         {
-
+            Device device = data as Device;
+            int value;
+            for (int i = 0; i < textBoxes.Count; i++)
+                if (int.TryParse(textBoxes[i].Text, out value))
+                    driver.SetNodeVar(device.InterFace, device.Address, (device.Type.Fields[i] as DeviceField).Address, value);
         }
     }
 }

@@ -386,7 +386,7 @@ namespace spiderprotocol
             }
             return(true);
         }
-        private byte[][] GetBytes(int interfaceAddress, int deviceAddress, int fieldAddress)
+        public byte[][] GetBytes(int interfaceAddress, int deviceAddress, int fieldAddress)
         {
             byte[] TxData = new byte[1];
             return Request(PackGenerate(deviceAddress, fieldAddress, FunctionCode.read, SessionCode.open, FinCode.lastPack, TxData));

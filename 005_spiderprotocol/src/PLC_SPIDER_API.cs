@@ -657,8 +657,22 @@ namespace spiderprotocol
 
         public DateTime GetSysTime()
         {
-
-            return new DateTime();
+            lock (lowlevel)
+            {
+                try
+                {
+                    _ErrorMessage = "ok";
+                    // The seven bytes SetSysTime writes: day, month, year % 100, hour, minute,
+                    // second, weekday.
+                    byte[] a = lowlevel.GetBytes(PLK_address.PLK, PLK_address.PLK, PLK_address.reg_time)[0];
+                    return new DateTime(2000 + a[2], a[1], a[0], a[3], a[4], a[5]);
+                }
+                catch (Exception ex)
+                {
+                    _ErrorMessage = ex.Message;
+                    return new DateTime();
+                }
+            }
         }
 
         public bool Reset()
