@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using CONFIGURATOR;
@@ -93,6 +94,46 @@ public class ConfigFormTests
         {
             Startup.RestoreFactoryPassword(driver);
         }
+    }
+
+    [Fact]
+    public void UnreadConfig_IsSavedWithoutPassword()
+    {
+        PLC_SPIDER_API driver = Startup.NewDriver();
+        Startup.CopyProgramFiles();
+        string config = Path.Combine(Application.StartupPath, "PLC_Config.ini");
+        try
+        {
+            controllerConfigForm form = null;
+            // The file is held open, so the read fails; the user opens the editor anyway.
+            using (File.Open(config, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                Assert.Single(Startup.Answering(DialogResult.Yes, () => form = OpenDialog()));
+            Startup.Call(form, "button1_Click", form, EventArgs.Empty);
+
+            Startup.Call(form, "button2_Click", form, EventArgs.Empty);
+
+            Assert.DoesNotContain("password=", File.ReadAllText(config));
+        }
+        finally
+        {
+            Startup.RestoreFactoryPassword(driver);
+        }
+    }
+
+    [Fact]
+    public void UnsetCom2Setting_IsReportedAndNotSaved()
+    {
+        PLC_SPIDER_API driver = Startup.NewDriver();
+        Startup.CopyProgramFiles();
+        string held = Path.GetTempFileName();
+        File.WriteAllText(held, "[CONFIG]\r\npassword=" + Startup.FactoryHash + "\r\n[COM1]\r\nbaud=9600\r\nbit=8\r\nstop=1\r\nparity=0\r\nflowcontrol=0\r\n");
+        Assert.True(driver.SetConfig(held), driver.ErrorMessage);
+        controllerConfigForm form = OpenDialog();
+
+        List<string> shown = Startup.Answering(DialogResult.OK, () => Startup.Call(form, "button2_Click", form, EventArgs.Empty));
+
+        Assert.Equal(new[] { "Невыбрана одна из настроек порта СОМ2" }, shown);
+        Assert.Equal(DialogResult.None, form.DialogResult);
     }
 
     [Fact]

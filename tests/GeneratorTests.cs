@@ -116,8 +116,30 @@ public class GeneratorTests
         DataBase project = Project(true);
         // A timer named where a variable is expected.
         ((Script)project[6]).thenArray.Add(Op("Переменная", "Т1", "", "Значение", "1"));
+        string path = NewStartupPath();
 
-        Assert.False(Generator.MakeCode(project, NewStartupPath()));
+        Assert.False(Generator.MakeCode(project, path));
+        // The file is not left open: the mended rules are written to the same place.
+        Assert.True(Generator.MakeCode(Project(true), path));
+    }
+
+    [Fact]
+    public void MakeCode_ComparesWholeKey()
+    {
+        DataBase project = Project(true);
+        project.Add(new Key("К1", "", 12, 34));
+        Script keys = new Script("Ключи", "", LogicType.Disjunction);
+        keys.ifArray.Add(Op("Ключ/СМС", "Ключ", "равно", "Ключ", "К1"));
+        keys.ifArray.Add(Op("Ключ/СМС", "Ключ", "не равно", "Ключ", "К1"));
+        keys.ifArray.Add(Op("Ключ/СМС", "Ключ", "больше", "Ключ", "К1"));
+        project.Add(keys);
+        string path = NewStartupPath();
+
+        Assert.True(Generator.MakeCode(project, path));
+
+        Assert.Contains("if(((pKeyH == 12 && pKeyL == 34)) || ((pKeyH != 12 || pKeyH == 12 && pKeyL != 34)) || " +
+            "((pKeyH > 12 || pKeyH == 12 && pKeyL > 34)))\r\n",
+            File.ReadAllText(Path.Combine(path, "compiler", "project", "src", "src.c")));
     }
 
     [Fact]
@@ -132,7 +154,7 @@ public class GeneratorTests
 
         // Without the prologue the final "}" closes nothing.
         Assert.True(Generator.MakeCode(Project(false), Application.StartupPath));
-        compiler.Build();
+        Assert.Equal(compiler.answerCode.Error, compiler.Build());
         Assert.Contains("error", compiler.logtext);
         Assert.Contains("build failed", compiler.logtext);
     }

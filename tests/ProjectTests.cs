@@ -144,6 +144,19 @@ public class ProjectTests
         Assert.Equal("24", date.Year);
         sms.SetAll(new string('т', 71), "+8");
         Assert.Equal(70, sms.Message.Length);
+        Assert.Equal(FieldDataType.Float, new DeviceField("Темп", "Float", FieldType.Coil, 0, 1, true, 1, 0).DataType);
+    }
+
+    [Fact]
+    public void RuleText_ShowsDeletedOperandsAsWritten()
+    {
+        DataBase project = GeneratorTests.Project(true);
+        project.Remove(project.GetObjectByName("Счётчик"));
+        ((Device)project.GetObjectByName("Насос")).Type.Fields.RemoveAt(0);
+        Script script = (Script)project.GetObjectByName("Правило1");
+
+        Assert.Equal("'Насос.Давление' больше '10'", ((Operator)script.ifArray[0]).GetString(project));
+        Assert.Equal("'Переменная.Счётчик'  'Насос.Давление'", ((Operator)script.thenArray[0]).GetString(project));
     }
 
     [Fact]

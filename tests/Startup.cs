@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -72,6 +73,36 @@ static class Startup
         Assert.True(driver.SetConfig(file), driver.ErrorMessage);
         Assert.True(driver.Reset(), driver.ErrorMessage);
         Assert.NotEqual(-1, driver.GetState());
+    }
+
+    /// <summary>
+    /// Runs action, answering each message box it shows as the user would, and returns their texts.
+    /// </summary>
+    public static List<string> Answering(DialogResult answer, Action action)
+    {
+        List<string> shown = new List<string>();
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+        timer.Interval = 50;
+        timer.Tick += delegate
+        {
+            foreach (Form box in Application.OpenForms)
+                if (box.GetType().Name == "MessageBoxForm" && box.DialogResult == DialogResult.None)
+                {
+                    shown.Add(Field<string>(box, "msgbox_text"));
+                    box.DialogResult = answer;
+                    return;
+                }
+        };
+        timer.Start();
+        try
+        {
+            action();
+        }
+        finally
+        {
+            timer.Dispose();
+        }
+        return shown;
     }
 
     public static object Call(object target, string method, params object[] args)

@@ -235,9 +235,10 @@ namespace CodeGenerator
         }
 
         /// <summary>
-        /// Compares both key registers with the same operator and joins them with &amp;&amp;. For
-        /// "равно" the result is "(pKeyH == H &amp;&amp; pKeyL == L)". For "больше" both halves
-        /// must be greater.
+        /// Compares the whole key, high register first. For "равно" the result is
+        /// "(pKeyH == H &amp;&amp; pKeyL == L)". Any other sign holds when the high halves compare
+        /// so, or when they are equal and the low halves do: "(pKeyH &gt; H || pKeyH == H &amp;&amp;
+        /// pKeyL &gt; L)".
         /// </summary>
         private static string KeyCompareCode(Key key, string operation)
         {
@@ -246,7 +247,7 @@ namespace CodeGenerator
             // GetIfOperationSign returns null for signs it does not know. StreamWriter and string
             // concatenation then write nothing, so no operator appears in the output.
             CodeString += "(pKeyH " + GetIfOperationSign(operation) + " " + Convert.ToString(key.RegH);
-            CodeString += " && ";
+            CodeString += GetIfOperationSign(operation) == "==" ? " && " : " || pKeyH == " + Convert.ToString(key.RegH) + " && ";
             CodeString += "pKeyL " + GetIfOperationSign(operation) + " " + Convert.ToString(key.RegL) + ")";
             return CodeString;
         }
@@ -1151,15 +1152,21 @@ namespace CodeGenerator
         }
 
         /// <summary>
+        /// Why the last MakeCode call failed.
+        /// </summary>
+        public static string ErrorMessage;
+
+        /// <summary>
         /// Writes the whole generated file to compiler\project\src\src.c under StartupPath,
         /// overwriting any existing file. Returns false if any step throws, which includes
         /// unresolved operands and number parsing errors, and true otherwise.
         /// </summary>
         public static bool MakeCode(DataBase dataset, string StartupPath)
         {
+            StreamWriter FileStream = null;
             try
             {
-                StreamWriter FileStream = new StreamWriter(StartupPath + @"\compiler\project\src\src.c");
+                FileStream = new StreamWriter(StartupPath + @"\compiler\project\src\src.c");
                 // The cast to ArrayList requires DataBase to be an ArrayList.
                 foreach (object object1 in (ArrayList)dataset)
                 {
@@ -1218,8 +1225,12 @@ namespace CodeGenerator
                 // The generator must be closed for buffered text to reach the file.
                 FileStream.Close();
             }
-            catch
+            catch (Exception ex)
             {
+                // The file is closed, so it is not left locked, and the reason is kept for the
+                // caller.
+                if (FileStream != null) FileStream.Close();
+                ErrorMessage = ex.Message;
                 return false;
             }
 

@@ -27,6 +27,8 @@ namespace CompilerLib
             // The log must be read only after make.bat has exited, because the script writes
             // log.txt while it runs.
             compile.WaitForExit();
+            int exitCode = compile.ExitCode;
+            compile.Dispose();
             StreamReader log = new StreamReader(Application.StartupPath + "\\compiler\\log.txt");
             while(!log.EndOfStream)
             {
@@ -37,9 +39,9 @@ namespace CompilerLib
                 compiler.logtext += line + "\n";
             }
             log.Close();
-            // Always returns OK; the script's exit code and the log contents are not inspected
-            // here.
-            return compiler.answerCode.OK;
+            // The script's exit code tells whether the build passed; the log contents are not
+            // inspected here.
+            return exitCode == 0 ? compiler.answerCode.OK : compiler.answerCode.Error;
         }
         /// <summary>
         /// Коды возврата компилятора

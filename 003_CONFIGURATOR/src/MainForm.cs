@@ -106,13 +106,13 @@ namespace CONFIGURATOR
             if (Generator.MakeCode(project, Application.StartupPath))
                 MessageBox.Show("Код сгенерирован", "Генерация кода", MessageBoxButtons.OK, MessageBoxIcon.Information);
             else
-                MessageBox.Show("Не удалось сгенерировать код", "Генерация кода", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Не удалось сгенерировать код:\n" + Generator.ErrorMessage, "Генерация кода", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private void buildMenuItem_Click(object sender, EventArgs e)
         {
-            compiler.Build();
-            MessageBox.Show(compiler.logtext, "Компиляция", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBoxIcon icon = compiler.Build() == compiler.answerCode.OK ? MessageBoxIcon.Information : MessageBoxIcon.Error;
+            MessageBox.Show(compiler.logtext, "Компиляция", MessageBoxButtons.OK, icon);
         }
 
         private void uploadMenuItem_Click(object sender, EventArgs e)

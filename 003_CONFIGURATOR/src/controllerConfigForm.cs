@@ -10,7 +10,8 @@ namespace CONFIGURATOR
     public partial class controllerConfigForm : Form
     {
         bool ChangedPassword = false;
-        string OldPassword = "21116c86a1014b6bfdd29734201ca434";
+        // Known only from the config read from the controller; without it no password is sent.
+        string OldPassword = null;
 
         public controllerConfigForm()
         {
@@ -148,7 +149,7 @@ namespace CONFIGURATOR
                     file_old.WriteLine("password=" + hash.ToString());
                 }
             }
-            else
+            else if (OldPassword != null)
             {
                 file_old.WriteLine("password=" + OldPassword);
             }
@@ -253,6 +254,16 @@ namespace CONFIGURATOR
                 || StreamControlPort1Box.SelectedIndex == -1)
             {
                 MessageBox.Show("Невыбрана одна из настроек порта СОМ1", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
+                file_old.Close();
+            }
+            else if (speedBoxPort2.SelectedIndex == -1
+                || dataBoxPort2.SelectedIndex == -1
+                || parityBoxPort2.SelectedIndex == -1
+                || stopBitsBoxPort2.SelectedIndex == -1
+                || streamManageBoxPort2.SelectedIndex == -1)
+            {
+                MessageBox.Show("Невыбрана одна из настроек порта СОМ2", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 this.DialogResult = System.Windows.Forms.DialogResult.None;
                 file_old.Close();
             }
@@ -362,6 +373,7 @@ namespace CONFIGURATOR
                     return;
                 }
                 this.Close();
+                return;
             }
 
             if (!MainForm.Service.PCLDriver.GetEthernetConfig(Application.StartupPath + "\\PLC_EthConfig.ini"))
@@ -372,6 +384,7 @@ namespace CONFIGURATOR
                     return;
                 }
                 this.Close();
+                return;
             }
 
 

@@ -71,9 +71,10 @@ namespace DataLib
         //------------------------------------------------------------
         public bool Collection2Xml(string filepath)
         {
+            XmlWriter xmlWriter = null;
             try
             {
-                XmlWriter xmlWriter = new XmlTextWriter(filepath, Encoding.UTF8);
+                xmlWriter = new XmlTextWriter(filepath, Encoding.UTF8);
                 // Every concrete type stored in the list must be in this array, or serialization
                 // fails. Keep it identical to the array in Xml2Collection, or saved files will not
                 // load back.
@@ -94,7 +95,8 @@ namespace DataLib
             catch (Exception e)
             {
                 // Any error is shown to the user and reported as false. A file that was already
-                // opened may be left partly written.
+                // opened is closed, but may be left partly written.
+                if (xmlWriter != null) xmlWriter.Close();
                 MessageBox.Show(e.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -106,9 +108,10 @@ namespace DataLib
         //------------------------------------------------------------
         public static DataBase Xml2Collection(string filepath)
         {
+            XmlTextReader xmlReader = null;
             try
             {
-                XmlTextReader xmlReader = new XmlTextReader(filepath);
+                xmlReader = new XmlTextReader(filepath);
                 // A document containing a DTD throws here and ends up in the catch block.
                 xmlReader.DtdProcessing = DtdProcessing.Prohibit;
                 XmlSerializer serializer = new XmlSerializer(typeof(DataBase), 
@@ -129,6 +132,7 @@ namespace DataLib
             }
             catch (Exception e)
             {
+                if (xmlReader != null) xmlReader.Close();
                 MessageBox.Show(e.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return null;
             }

@@ -285,6 +285,7 @@ namespace DataLib
         {
             // Address stays 0 here, since it is not among the parameters.
             this.Name = Name;
+            this.DataType = (FieldDataType)Enum.Parse(typeof(FieldDataType), TypeData);
             this.FieldType = FieldType;
             this.MaxValue = MaxValue;
             this.MinValue = MinValue;

@@ -231,26 +231,26 @@ namespace DataLib
 			if (obj is Device)
 			{
 				text = text + "'" + (obj as Device).Name;
-				// Assumes a device operand always names an existing field; otherwise field holds
-				// the raw operand and the cast gives null.
-				text = text + "." + (field as DeviceField).Name + "'";
+				// An operand that names no field of this kind, for example one since deleted, is
+				// shown as written.
+				text = text + "." + (field is DeviceField ? (field as DeviceField).Name : LeftOperand2) + "'";
 			}
 			else if (obj is string)
 			{
 				if (obj as string == "Переменная")
 				{
 					text = text + "'" + "Переменная" + ".";
-					text = text + (field as Variable).Name + "'";
+					text = text + (field is Variable ? (field as Variable).Name : LeftOperand2) + "'";
 				}
 				else if (obj as string == "Таймер")
 				{
 					text = text + "'" + "Таймер" + ".";
-					text = text + (field as DelayTimer).Name + "'";
+					text = text + (field is DelayTimer ? (field as DelayTimer).Name : LeftOperand2) + "'";
 				}
 				else if (obj as string == "ИК-команда")
 				{
 					text = text + "'" + "ИК-команда" + ".";
-					text = text + (field as IRCommand).Name + "'";
+					text = text + (field is IRCommand ? (field as IRCommand).Name : LeftOperand2) + "'";
 				}
 				else if (obj as string == "Дата/Время")
 				{
@@ -275,7 +275,7 @@ namespace DataLib
 				else if (obj as string == "СМС")
 				{
 					text = text + "'" + "СМС" + ".";
-					text = text + (field as SMS).Name + "'";
+					text = text + (field is SMS ? (field as SMS).Name : LeftOperand2) + "'";
 				}
 			}
 			// The sign is written verbatim, with one space on each side.
@@ -283,24 +283,24 @@ namespace DataLib
 			if (obj2 is Device)
 			{
 				text = text + "'" + (obj2 as Device).Name;
-				text = text + "." + (field2 as DeviceField).Name + "'";
+				text = text + "." + (field2 is DeviceField ? (field2 as DeviceField).Name : RightOperand2) + "'";
 			}
 			else if (obj2 is string)
 			{
 				if (obj2 as string == "Переменная")
 				{
 					text = text + "'" + "Переменная" + ".";
-					text = text + (field2 as Variable).Name + "'";
+					text = text + (field2 is Variable ? (field2 as Variable).Name : RightOperand2) + "'";
 				}
 				else if (obj2 as string == "Ключ")
 				{
 					text = text + "'" + "Ключ" + ".";
-					text = text + (field2 as Key).Name + "'";
+					text = text + (field2 is Key ? (field2 as Key).Name : RightOperand2) + "'";
 				}
 				else if (obj2 as string == "Таймер")
 				{
 					text = text + "'" + "Таймер" + ".";
-					text = text + (field2 as DelayTimer).Name + "'";
+					text = text + (field2 is DelayTimer ? (field2 as DelayTimer).Name : RightOperand2) + "'";
 				}
 				else if (obj2 as string == "Значение")
 				{
@@ -328,7 +328,7 @@ namespace DataLib
 				else if (obj2 as string == "ИК-команда")
 				{
 					text = text + "'" + "ИК-команда" + ".";
-					text = text + (field2 as IRCommand).Name + "'";
+					text = text + (field2 is IRCommand ? (field2 as IRCommand).Name : RightOperand2) + "'";
 				}
 				else if (obj2 as string == "СМС")
 				{

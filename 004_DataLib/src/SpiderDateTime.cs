@@ -118,9 +118,8 @@ namespace DataLib
         /// <returns>Время и дата срабатывания таймера</returns>
         public string GetString()
         {
-            // Fields set to "-1" are left out. The date and time parts are joined by ":" instead
-            // of a space, so Day 5, Month 3, Hour 12, Minute 30 gives "5.3:12:30". DayOfWeek is
-            // never included.
+            // Fields set to "-1" are left out. The date and time parts are joined by a space, so
+            // Day 5, Month 3, Hour 12, Minute 30 gives "5.3 12:30". DayOfWeek is never included.
             string res = "";
 
             if (Day != "-1")
@@ -137,21 +136,21 @@ namespace DataLib
                 res += (res != "") ? "." : "";
                 res += Convert.ToString(Year);
             }
-
+            string date = res;
 
             if (Hour != "-1")
             {
-                res += (res != "") ? ":" : "";
+                res += (res != date) ? ":" : (res != "") ? " " : "";
                 res += Convert.ToString(Hour);
             }
             if (Minute != "-1")
             {
-                res += (res != "") ? ":" : "";
+                res += (res != date) ? ":" : (res != "") ? " " : "";
                 res += Convert.ToString(Minute);
             }
             if (Second != "-1")
             {
-                res += (res != "") ? ":" : "";
+                res += (res != date) ? ":" : (res != "") ? " " : "";
                 res += Convert.ToString(Second);
             }
 

@@ -528,6 +528,7 @@ namespace spiderprotocol
                 }
                 if ((RxData[PackByteAddress.OPTIONS] & 0x10) == 0x10)  //сессия не закрылась
                 {
+                    lowlevel.Close();
                     throw new Exception("Сессия не закрылась!!!");
                 }
                 switch (RxData[PackByteAddress.OPTIONS] & 0x0f)
@@ -697,7 +698,7 @@ namespace spiderprotocol
             FileStream fs;
             try
             {
-                fs = System.IO.File.Open(filePath, FileMode.Create, FileAccess.Write);
+                fs = System.IO.File.Open(filePath, FileMode.OpenOrCreate, FileAccess.Write);
             }
             catch
             {
@@ -715,6 +716,8 @@ namespace spiderprotocol
                 lowlevel.Close();
                 throw (ex);
             }
+            // The old contents are cut off only now that the new ones have been read.
+            fs.SetLength(0);
             for (int i = 0; i < Array.Length; i++)
             {
                 fs.Write(Array[i], 0, Array[i].Length);
@@ -883,7 +886,7 @@ namespace spiderprotocol
                             if (!startSession)
                             {
                                 shipCont++;
-                                continue;
+                                break;
                             }
                             try
                             {
@@ -917,7 +920,7 @@ namespace spiderprotocol
                             if (!startSession)
                             {
                                 shipCont++;
-                                continue;
+                                break;
                             }
                             else arrayData.Add(buffer);
                             break;

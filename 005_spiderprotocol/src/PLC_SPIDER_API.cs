@@ -426,6 +426,7 @@ namespace spiderprotocol
             {
                 try
                 {
+                    _ErrorMessage = "ok";
                     lowlevel.GetFile(PLK_address.PLK, PLK_address.PLK, PLK_address.reg_fileLogic, fileName);
 
                 }

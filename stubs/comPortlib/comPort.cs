@@ -65,12 +65,14 @@ namespace comPortlib
         static readonly Random random = new Random();
         static byte[] publicCode;
         static bool sessionOpen;
+        static string password = factoryPassword;
 
         static SimulatedController()
         {
             registers[0] = System.Text.Encoding.ASCII.GetBytes("[SPIDER PLC]\r\npio=true\r\nrtc=true\r\nmodem=false\r\n" +
                 "lan=true\r\nflash=true\r\nint_start=1100\r\nint_count=200\r\nfloat_start=2100\r\n" +
                 "float_count=50\r\ntimer_start=3100\r\ntimer_count=40\r\n");
+            registers[10] = System.Text.Encoding.ASCII.GetBytes("[CONFIG]\r\npassword=" + factoryPassword + "\r\n");
         }
 
         public static void Receive(byte[] data)
@@ -148,6 +150,9 @@ namespace comPortlib
                 {
                     registers[key] = pending[key].ToArray();
                     pending.Remove(key);
+                    if (key == 10)
+                        foreach (string line in System.Text.Encoding.Default.GetString(registers[key]).Split('\r', '\n'))
+                            if (line.StartsWith("password=") && line.Length >= 41) password = line.Substring(9, 32);
                 }
                 Reply(da, fa, OK | FIN | SC, new byte[0]);
                 // Command 1 in the command register restarts the controller, which ends the session.
@@ -181,19 +186,14 @@ namespace comPortlib
         }
 
         /// <summary>
-        /// The 16 bytes of the hex after "password=" in the config the controller holds (FA 10), or
-        /// the factory password before any config was sent.
+        /// The 16 bytes of the hex after "password=" in the last config sent to the controller
+        /// (FA 10) that holds one, or the factory password; a config without it keeps the password.
         /// </summary>
         static byte[] Password()
         {
-            string hex = factoryPassword;
-            byte[] config;
-            if (registers.TryGetValue(10, out config))
-                foreach (string line in System.Text.Encoding.Default.GetString(config).Split('\r', '\n'))
-                    if (line.StartsWith("password=") && line.Length >= 41) hex = line.Substring(9, 32);
-            byte[] password = new byte[16];
-            for (int i = 0; i < 16; i++) password[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
-            return password;
+            byte[] bytes = new byte[16];
+            for (int i = 0; i < 16; i++) bytes[i] = Convert.ToByte(password.Substring(i * 2, 2), 16);
+            return bytes;
         }
 
         static bool SameBytes(byte[] a, byte[] b)
