@@ -113,6 +113,8 @@ public class ControllerTests
         PutInfo("[SPIDER PLC]\r\npio=true\r\nrtc=false\r\nmodem=true\r\nlan=true\r\nflash=false\r\nint_start=1200\r\n" +
                 "int_count=50\r\nfloat_start=2200\r\nfloat_count=60\r\ntimer_start=3200\r\ntimer_count=70\r\n");
         service.UpdateSpiderInfo();
+        // A second read finds the file free again.
+        service.UpdateSpiderInfo();
         Assert.True(service.pio_enabled && service.modem_enabled && service.lan_enabled);
         Assert.False(service.rtc_enabled || service.flash_enabled);
         Assert.Equal(new[] { 1200, 50, 2200, 60, 3200, 70 },

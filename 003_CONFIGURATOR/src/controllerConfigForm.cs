@@ -270,22 +270,27 @@ namespace CONFIGURATOR
             else
             {
                 //Секция com-портов---------------------------------
-                file_old.WriteLine("[COM1]");
-                file_old.WriteLine("baud=" + System.Convert.ToString(SpeedPort1Box.Items[SpeedPort1Box.SelectedIndex]));
-                file_old.WriteLine("bit=" + System.Convert.ToString(DataPort1Box.Items[DataPort1Box.SelectedIndex]));
-                file_old.WriteLine("stop=" + System.Convert.ToString(StopBitsPort1Box.Items[StopBitsPort1Box.SelectedIndex]));
-                file_old.WriteLine("parity=" + System.Convert.ToString(ParityPort1Box.SelectedIndex));
-                file_old.WriteLine("flowcontrol=" + System.Convert.ToString(StreamControlPort1Box.SelectedIndex));
+                try
+                {
+                    file_old.WriteLine("[COM1]");
+                    file_old.WriteLine("baud=" + System.Convert.ToString(SpeedPort1Box.Items[SpeedPort1Box.SelectedIndex]));
+                    file_old.WriteLine("bit=" + System.Convert.ToString(DataPort1Box.Items[DataPort1Box.SelectedIndex]));
+                    file_old.WriteLine("stop=" + System.Convert.ToString(StopBitsPort1Box.Items[StopBitsPort1Box.SelectedIndex]));
+                    file_old.WriteLine("parity=" + System.Convert.ToString(ParityPort1Box.SelectedIndex));
+                    file_old.WriteLine("flowcontrol=" + System.Convert.ToString(StreamControlPort1Box.SelectedIndex));
 
-                file_old.WriteLine("[COM2]");
-                file_old.WriteLine("baud=" + System.Convert.ToString(speedBoxPort2.Items[speedBoxPort2.SelectedIndex]));
-                file_old.WriteLine("bit=" + System.Convert.ToString(dataBoxPort2.Items[dataBoxPort2.SelectedIndex]));
-                file_old.WriteLine("stop=" + System.Convert.ToString(stopBitsBoxPort2.Items[stopBitsBoxPort2.SelectedIndex]));
+                    file_old.WriteLine("[COM2]");
+                    file_old.WriteLine("baud=" + System.Convert.ToString(speedBoxPort2.Items[speedBoxPort2.SelectedIndex]));
+                    file_old.WriteLine("bit=" + System.Convert.ToString(dataBoxPort2.Items[dataBoxPort2.SelectedIndex]));
+                    file_old.WriteLine("stop=" + System.Convert.ToString(stopBitsBoxPort2.Items[stopBitsBoxPort2.SelectedIndex]));
 
-                file_old.WriteLine("parity=" + System.Convert.ToString(parityBoxPort2.SelectedIndex));
-                file_old.WriteLine("flowcontrol=" + System.Convert.ToString(streamManageBoxPort2.SelectedIndex));
- 
-                file_old.Close();
+                    file_old.WriteLine("parity=" + System.Convert.ToString(parityBoxPort2.SelectedIndex));
+                    file_old.WriteLine("flowcontrol=" + System.Convert.ToString(streamManageBoxPort2.SelectedIndex));
+                }
+                finally
+                {
+                    file_old.Close();
+                }
 
 
 
@@ -296,36 +301,41 @@ namespace CONFIGURATOR
 
 
                 StreamWriter file_eth = new StreamWriter(Application.StartupPath + "\\PLC_EthConfig.ini");
-                file_eth.WriteLine("[ETHCONFIG]");
+                try
+                {
+                    file_eth.WriteLine("[ETHCONFIG]");
 
-                file_eth.WriteLine("mac=" + MacBox.Text.Replace(" ",String.Empty));
-                file_eth.WriteLine("ip=" + IpBox.Text.Replace(" ", String.Empty));
-                file_eth.WriteLine("gateway=" + GateWayBox.Text.Replace(" ", String.Empty));
-                file_eth.WriteLine("mask=" + MaskBox.Text.Replace(" ", String.Empty));
-                file_eth.WriteLine("dns1=" + Dns1Box.Text.Replace(" ", String.Empty));
-                file_eth.WriteLine("dns2=" + Dns2Box.Text.Replace(" ", String.Empty));
+                    file_eth.WriteLine("mac=" + MacBox.Text.Replace(" ",String.Empty));
+                    file_eth.WriteLine("ip=" + IpBox.Text.Replace(" ", String.Empty));
+                    file_eth.WriteLine("gateway=" + GateWayBox.Text.Replace(" ", String.Empty));
+                    file_eth.WriteLine("mask=" + MaskBox.Text.Replace(" ", String.Empty));
+                    file_eth.WriteLine("dns1=" + Dns1Box.Text.Replace(" ", String.Empty));
+                    file_eth.WriteLine("dns2=" + Dns2Box.Text.Replace(" ", String.Empty));
 
-                file_eth.WriteLine("[PPPOE]");
-                file_eth.WriteLine("use_pppoe=" + Convert.ToString(PppoeEnableBox.Checked));
-                file_eth.WriteLine("ac_name=" + PppoeAcNameBox.Text);
-                file_eth.WriteLine("auth_type=" + (PppoeAuthBox.SelectedItem as string));
-                file_eth.WriteLine("username=" + PppoeNameBox.Text);
-                file_eth.WriteLine("password=" + PppoePassBox.Text);
+                    file_eth.WriteLine("[PPPOE]");
+                    file_eth.WriteLine("use_pppoe=" + Convert.ToString(PppoeEnableBox.Checked));
+                    file_eth.WriteLine("ac_name=" + PppoeAcNameBox.Text);
+                    file_eth.WriteLine("auth_type=" + (PppoeAuthBox.SelectedItem as string));
+                    file_eth.WriteLine("username=" + PppoeNameBox.Text);
+                    file_eth.WriteLine("password=" + PppoePassBox.Text);
 
-                file_eth.WriteLine("[MODBUSTCP]");
-                file_eth.WriteLine("iface=" + (MBTcpIFaceBox.SelectedItem as string));
-                file_eth.WriteLine("port=" + MBTcpPortBox.Text);
-                file_eth.WriteLine("use_mbtcp=" + Convert.ToString(MBTcpEnable.Checked));
+                    file_eth.WriteLine("[MODBUSTCP]");
+                    file_eth.WriteLine("iface=" + (MBTcpIFaceBox.SelectedItem as string));
+                    file_eth.WriteLine("port=" + MBTcpPortBox.Text);
+                    file_eth.WriteLine("use_mbtcp=" + Convert.ToString(MBTcpEnable.Checked));
 
-                file_eth.WriteLine("[DYNDNS]");
-                file_eth.WriteLine("use_dyndns=" + Convert.ToString(DDnsEnableBox.Checked));
-                file_eth.WriteLine("provider=" + DDnsProviderBox.Text);
-                file_eth.WriteLine("port=" + DDnsPortBox.Text);
-                file_eth.WriteLine("hostname=" + DDnsHostBox.Text);
-                file_eth.WriteLine("username=" + DDnsLoginBox.Text);
-                file_eth.WriteLine("password=" + DDnsPassBox.Text);
-
-                file_eth.Close();
+                    file_eth.WriteLine("[DYNDNS]");
+                    file_eth.WriteLine("use_dyndns=" + Convert.ToString(DDnsEnableBox.Checked));
+                    file_eth.WriteLine("provider=" + DDnsProviderBox.Text);
+                    file_eth.WriteLine("port=" + DDnsPortBox.Text);
+                    file_eth.WriteLine("hostname=" + DDnsHostBox.Text);
+                    file_eth.WriteLine("username=" + DDnsLoginBox.Text);
+                    file_eth.WriteLine("password=" + DDnsPassBox.Text);
+                }
+                finally
+                {
+                    file_eth.Close();
+                }
 
 
 

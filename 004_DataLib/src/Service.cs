@@ -129,14 +129,15 @@ namespace DataLib
             if(!PCLDriver.GetInfo("PLC_Info.dat"))
                 return;
 
-            // Read into memory, so no handle is left open to block the next GetInfo from
-            // rewriting the file.
-            StreamReader sr = new StreamReader(new MemoryStream(File.ReadAllBytes("PLC_Info.dat")));
+            StreamReader sr = new StreamReader("PLC_Info.dat");
 
             // The first line must be exactly "[SPIDER PLC]". Otherwise the defaults set above are
             // kept and no flags are read.
             if (sr.ReadLine() != "[SPIDER PLC]")
+            {
+                sr.Close();
                 return;
+            }
 
             string s = sr.ReadLine();
             while(s != null)
@@ -222,6 +223,7 @@ namespace DataLib
 
                 s = sr.ReadLine();
             }
+            sr.Close();
         }
 
         //------------------------------------------------------------
