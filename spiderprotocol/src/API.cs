@@ -54,8 +54,8 @@ namespace spiderprotocol
         {
             byte[][] returnArray = new byte[1][];
                 returnArray[0] = new byte[2];
-                returnArray[0][0] = System.Convert.ToByte(System.Convert.ToInt16(value / 256));
-                returnArray[0][1] = System.Convert.ToByte(System.Convert.ToInt16(value % 256));
+                returnArray[0][0] = System.Convert.ToByte(value / 256);
+                returnArray[0][1] = System.Convert.ToByte(value % 256);
             return returnArray;
         }
         private byte[] ComputeCrc16(byte[] buffer)
@@ -146,13 +146,13 @@ namespace spiderprotocol
 
         private byte[] PackGenerate(int DA, int FA, byte FC, byte SC, byte FIN, byte[] Data)
         {
-            byte[] TxData = new byte[Data.Length + 7];
+            byte[] TxData = new byte[Data.Length + PackByteAddress.HeadLenght];
 
             #region
-            TxData[PackByteAddress.DA_high] = System.Convert.ToByte(System.Convert.ToInt32(DA / 256));
-            TxData[PackByteAddress.DA_low] = System.Convert.ToByte(System.Convert.ToInt32(DA % 256));
-            TxData[PackByteAddress.FA_high] = System.Convert.ToByte(System.Convert.ToInt32(FA / 256));
-            TxData[PackByteAddress.FA_low] = System.Convert.ToByte(System.Convert.ToInt32(FA % 256));
+            TxData[PackByteAddress.DA_high] = System.Convert.ToByte(DA / 256);
+            TxData[PackByteAddress.DA_low] = System.Convert.ToByte(DA % 256);
+            TxData[PackByteAddress.FA_high] = System.Convert.ToByte(FA / 256);
+            TxData[PackByteAddress.FA_low] = System.Convert.ToByte(FA % 256);
 
             TxData[PackByteAddress.OPTIONS] |= System.Convert.ToByte(FC << PackByteAddress.OPT_FC);
             TxData[PackByteAddress.OPTIONS] |= System.Convert.ToByte(SC << PackByteAddress.OPT_SC);
@@ -365,18 +365,17 @@ namespace spiderprotocol
 
         private bool SetBytes(int interfaceAddress, int deviceAddress, int fieldAddress, byte[][] data)
         {
-            byte[][] RxData;
             try
             {
                 for (int i = 0; i < data.Length; i++)
                 {
                     if (i + 1 == data.Length)
                     {
-                        RxData = Request(PackGenerate(deviceAddress, fieldAddress, FunctionCode.write, SessionCode.open, FinCode.lastPack, data[i]));
+                        Request(PackGenerate(deviceAddress, fieldAddress, FunctionCode.write, SessionCode.open, FinCode.lastPack, data[i]));
                     }
                     else
                     {
-                        RxData = Request(PackGenerate(deviceAddress, fieldAddress, FunctionCode.write, SessionCode.open, FinCode.currPack, data[i]));
+                        Request(PackGenerate(deviceAddress, fieldAddress, FunctionCode.write, SessionCode.open, FinCode.currPack, data[i]));
                     }
                 }
             }
@@ -506,10 +505,8 @@ namespace spiderprotocol
             int busyCont = 0;
             int elseCont = 0;
 
-            int DA = 0, FA = 0, FC = FunctionCode.write, SC = SessionCode.close, FIN = FinCode.lastPack;
-
             byte[] TxData = new byte[1];
-            TxData = PackGenerate(DA, FA, (byte)FC, (byte)SC, (byte)FIN, TxData);
+            TxData = PackGenerate(0, 0, FunctionCode.write, SessionCode.close, FinCode.lastPack, TxData);
 
             while (true)
             {
@@ -612,11 +609,10 @@ namespace spiderprotocol
                 lowlevel.Close();
                 throw (ex);
             }
-            int shift = System.Convert.ToInt32(a[0][0]) << 24;
-            Value |= System.Convert.ToInt32((System.Convert.ToInt32(a[0][0])) << 24);
-            Value |= System.Convert.ToInt32((System.Convert.ToInt32(a[0][1])) << 16 & 0xFF0000);
-            Value |= System.Convert.ToInt32((System.Convert.ToInt32(a[0][2])) << 8 & 0xFF00);
-            Value |= System.Convert.ToInt32((System.Convert.ToInt32(a[0][3])) & 0xFF);
+            Value |= a[0][0] << 24;
+            Value |= a[0][1] << 16 & 0xFF0000;
+            Value |= a[0][2] << 8 & 0xFF00;
+            Value |= a[0][3] & 0xFF;
             #endregion
             return Value;
         }
@@ -643,7 +639,7 @@ namespace spiderprotocol
             A[1] = a[0][2];
             A[2] = a[0][1];
             A[3] = a[0][0];
-            Value = System.Convert.ToDouble(System.BitConverter.ToSingle(A, 0));
+            Value = System.BitConverter.ToSingle(A, 0);
             #endregion
             return Value;
         }
@@ -1070,7 +1066,7 @@ namespace spiderprotocol
                     buffer = port.Read(1);
                     if (buffer.Length > 0)
                     {
-                        bufferBack = System.Convert.ToByte(buffer[0]);
+                        bufferBack = buffer[0];
                         break;
                     }
                     else

@@ -108,9 +108,8 @@ namespace spiderprotocol
                 try
                 {
                     _ErrorMessage = "ok";
-                    // State payloads use the PLK_state numbers as the last of four bytes: 1 here
-                    // is Start.
-                    Byte[][] Value = new Byte[1][] { new Byte[4] { 0, 0, 0, 1} };
+                    // State payloads carry the PLK_state number as the last of four bytes.
+                    Byte[][] Value = new Byte[1][] { new Byte[4] { 0, 0, 0, PLK_state.Start } };
                     lowlevel.SetValue(PLK_address.PLK, PLK_address.PLK, PLK_address.reg_state, Value);
                 }
                 catch (Exception ex)
@@ -147,8 +146,7 @@ namespace spiderprotocol
                 try
                 {
                     _ErrorMessage = "ok";
-                    // 2 is Pause in PLK_state.
-                    Byte[][] Value = new Byte[1][] { new Byte[4] { 0, 0, 0, 2 } };
+                    Byte[][] Value = new Byte[1][] { new Byte[4] { 0, 0, 0, PLK_state.Pause } };
                     lowlevel.SetValue(PLK_address.PLK, PLK_address.PLK, PLK_address.reg_state, Value);
                 }
                 catch (Exception ex)
@@ -179,8 +177,7 @@ namespace spiderprotocol
                 try
                 {
                     _ErrorMessage = "ok";
-                    // 0 is Stop in PLK_state.
-                    Byte[][] Value = new Byte[1][] { new Byte[4] { 0, 0, 0, 0 } };
+                    Byte[][] Value = new Byte[1][] { new Byte[4] { 0, 0, 0, PLK_state.Stop } };
                     lowlevel.SetValue(PLK_address.PLK, PLK_address.PLK, PLK_address.reg_state, Value);
                 }
                 catch (Exception ex)
@@ -213,8 +210,7 @@ namespace spiderprotocol
                     _ErrorMessage = "ok";
                     // Returns -1 when the read fails, which cannot be confused with the state
                     // values 0 to 2.
-                    int ret = Convert.ToInt32(lowlevel.GetIntValue(PLK_address.PLK, PLK_address.PLK, PLK_address.reg_state));
-                    return ret;
+                    return lowlevel.GetIntValue(PLK_address.PLK, PLK_address.PLK, PLK_address.reg_state);
                 }
                 catch (Exception ex)
                 {
@@ -454,11 +450,11 @@ namespace spiderprotocol
                     int ret = 0;
                     if (isHigh)
                     {
-                        ret = Convert.ToInt32(lowlevel.GetIntValue(PLK_address.PLK, PLK_address.PLK, PLK_address.reg_key_high));
+                        ret = lowlevel.GetIntValue(PLK_address.PLK, PLK_address.PLK, PLK_address.reg_key_high);
                     }
                     else
                     {
-                        ret = Convert.ToInt32(lowlevel.GetIntValue(PLK_address.PLK, PLK_address.PLK, PLK_address.reg_key_low));
+                        ret = lowlevel.GetIntValue(PLK_address.PLK, PLK_address.PLK, PLK_address.reg_key_low);
                     }
                     return ret;
                 }
