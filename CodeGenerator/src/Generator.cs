@@ -38,7 +38,7 @@ namespace CodeGenerator
                 for (int j = 3; j >= 0; j--)
                 {
                     // Masks out one 4-bit digit, so tail is always in 0..15.
-                    int tail = (((int)utf16Chars[i]) >> (j * 4))&0x0000000F;
+                    int tail = (utf16Chars[i] >> (j * 4))&0x0000000F;
                     switch (tail)
                     {
                         case 10:
@@ -192,37 +192,37 @@ namespace CodeGenerator
             // The string "-1" marks an unset component, which is emitted as 0xFF. Any other text,
             // including an empty string, is copied into the call as it is.
             if (datetime.Day != "-1")
-                CodeString += Convert.ToString(datetime.Day);
+                CodeString += datetime.Day;
             else
                 CodeString += "0xFF";
             CodeString += ",";
             if (datetime.Month != "-1")
-                CodeString += Convert.ToString(datetime.Month);
+                CodeString += datetime.Month;
             else
                 CodeString += "0xFF";
             CodeString += ",";
             if (datetime.Year != "-1")
-                CodeString += Convert.ToString(datetime.Year);
+                CodeString += datetime.Year;
             else
                 CodeString += "0xFF";
             CodeString += ",";
             if (datetime.Hour != "-1")
-                CodeString += Convert.ToString(datetime.Hour);
+                CodeString += datetime.Hour;
             else
                 CodeString += "0xFF";
             CodeString += ",";
             if (datetime.Minute != "-1")
-                CodeString += Convert.ToString(datetime.Minute);
+                CodeString += datetime.Minute;
             else
                 CodeString += "0xFF";
             CodeString += ",";
             if (datetime.Second != "-1")
-                CodeString += Convert.ToString(datetime.Second);
+                CodeString += datetime.Second;
             else
                 CodeString += "0xFF";
             CodeString += ",";
             if (datetime.DayOfWeek != "-1")
-                CodeString += Convert.ToString(datetime.DayOfWeek);
+                CodeString += datetime.DayOfWeek;
             else
                 CodeString += "0xFF";
             CodeString += ",";
@@ -349,14 +349,12 @@ namespace CodeGenerator
                 object leftObj1 = dataset.GetObjectByName(Oper.LeftOperand1 as string);
                 if (leftObj1 == null) leftObj1 = Oper.LeftOperand1;
                 object leftObj2 = null;
-                DeviceField field;
                 // For a device, the second operand names a field of the device's type, found by
                 // comparing field names. If no field matches, leftObj2 falls back to the raw text,
                 // and "as DeviceField" then yields null.
                 if (leftObj1 is Device)
-                    foreach (object object1 in (leftObj1 as Device).Type.Fields)
+                    foreach (DeviceField field in (leftObj1 as Device).Type.Fields)
                     {
-                        field = (DeviceField)object1;
                         if (Oper.LeftOperand2 as string == field.Name)
                         {
                             leftObj2 = field;
@@ -370,9 +368,8 @@ namespace CodeGenerator
                 if (rightObj1 == null) rightObj1 = Oper.RightOperand1;
                 object rightObj2 = null;
                 if (rightObj1 is Device)
-                    foreach (object object1 in (rightObj1 as Device).Type.Fields)
+                    foreach (DeviceField field in (rightObj1 as Device).Type.Fields)
                     {
-                        field = (DeviceField)object1;
                         if (Oper.RightOperand2 as string == field.Name)
                         {
                             rightObj2 = field;
@@ -451,7 +448,7 @@ namespace CodeGenerator
                             // compare the received parameter with the right operand.
                             if (Oper.SignOperation == "получена")
                             {
-                                stream.Write(SmsIfReceiveCode((leftObj2 as SMS).Message, Convert.ToString((leftObj2 as SMS).PhoneNumber)));
+                                stream.Write(SmsIfReceiveCode((leftObj2 as SMS).Message, (leftObj2 as SMS).PhoneNumber));
                             }
                             else
                             {
@@ -867,11 +864,9 @@ namespace CodeGenerator
             object leftObj1 = dataset.GetObjectByName(Oper.LeftOperand1 as string);
             if (leftObj1 == null) leftObj1 = Oper.LeftOperand1;
             object leftObj2 = null;
-            DeviceField field;
             if (leftObj1 is Device)
-                foreach (object object1 in (leftObj1 as Device).Type.Fields)
+                foreach (DeviceField field in (leftObj1 as Device).Type.Fields)
                 {
-                    field = (DeviceField)object1;
                     if (Oper.LeftOperand2 as string == field.Name)
                     {
                         leftObj2 = field;
@@ -887,9 +882,8 @@ namespace CodeGenerator
             if (rightObj1 == null) rightObj1 = Oper.RightOperand1;
             object rightObj2 = null;
             if (rightObj1 is Device)
-                foreach (object object1 in (rightObj1 as Device).Type.Fields)
+                foreach (DeviceField field in (rightObj1 as Device).Type.Fields)
                 {
-                    field = (DeviceField)object1;
                     if (Oper.RightOperand2 as string == field.Name)
                     {
                         rightObj2 = field;
@@ -925,7 +919,7 @@ namespace CodeGenerator
                     {
                         if (Oper.SignOperation == "послать")
                         {
-                            stream.Write(SmsSendEmptyCode((leftObj2 as SMS).Message, Convert.ToString((leftObj2 as SMS).PhoneNumber)));
+                            stream.Write(SmsSendEmptyCode((leftObj2 as SMS).Message, (leftObj2 as SMS).PhoneNumber));
                             return;
                         }
                         else if (Oper.SignOperation == "послать с параметром")
@@ -1000,7 +994,7 @@ namespace CodeGenerator
                             // Ends the parameter assignment so that the send call that follows is
                             // a separate statement.
                             stream.Write(";\r\n");
-                            stream.Write(SmsSendCode((leftObj2 as SMS).Message, Convert.ToString((leftObj2 as SMS).PhoneNumber), isIntParam));
+                            stream.Write(SmsSendCode((leftObj2 as SMS).Message, (leftObj2 as SMS).PhoneNumber, isIntParam));
                             return;
                         }
                     }
@@ -1163,73 +1157,70 @@ namespace CodeGenerator
         /// </summary>
         public static bool MakeCode(DataBase dataset, string StartupPath)
         {
-            StreamWriter FileStream = null;
+            StreamWriter stream = null;
             try
             {
-                FileStream = new StreamWriter(StartupPath + @"\compiler\project\src\src.c");
-                // The cast to ArrayList requires DataBase to be an ArrayList.
-                foreach (object object1 in (ArrayList)dataset)
+                stream = new StreamWriter(StartupPath + @"\compiler\project\src\src.c");
+                foreach (object item in dataset)
                 {
-                    object object2 = object1;
                     // ccpScript text is copied first and unchanged, so any declarations and
                     // opening code it contains come before all generated rules.
-                    if (object2 is ccpScript)
+                    if (item is ccpScript)
                     {
-                        FileStream.Write((object2 as ccpScript).Text);
-                        FileStream.Write("\r\n");
+                        stream.Write((item as ccpScript).Text);
+                        stream.Write("\r\n");
                     }
                 }
-                foreach (object object1 in (ArrayList)dataset)
+                foreach (object item in dataset)
                 {
-                    if (!(object1 is Script)) continue;
-                    Script script = (Script)object1;
+                    if (!(item is Script)) continue;
+                    Script script = (Script)item;
 
                     // A disabled script produces no output at all, not even an empty if.
                     if (!script.Enabled) continue;
-                    MakeIF(FileStream, script, dataset);
+                    MakeIF(stream, script, dataset);
 
                     // The then-block is always written, even when it is empty, so that the if
                     // statement is valid C.
-                    FileStream.Write("\r\n{\r\n");
+                    stream.Write("\r\n{\r\n");
                     foreach (Operator Oper in script.thenArray)
                     {
                         if (!Oper.Enabled) continue;
-                        MakeAction(FileStream, Oper, dataset);
+                        MakeAction(stream, Oper, dataset);
                     }
-                    FileStream.Write("\r\n}");
+                    stream.Write("\r\n}");
 
                     // The else branch is written only when it has at least one enabled action. An
                     // else with no actions would otherwise be emitted empty.
                     List<Operator> opers = new List<Operator>();
-                    foreach (object object2 in script.elseArray)
+                    foreach (Operator Oper in script.elseArray)
                     {
-                        Operator Oper = (Operator)object2;
                         if (!Oper.Enabled) continue;
                         opers.Add(Oper);
                     }
                     if (opers.Count > 0)
                     {
-                        FileStream.Write("\r\nelse");
-                        FileStream.Write("\r\n{\r\n");
+                        stream.Write("\r\nelse");
+                        stream.Write("\r\n{\r\n");
                         foreach (Operator Oper in opers)
                         {
-                            MakeAction(FileStream, Oper, dataset);
+                            MakeAction(stream, Oper, dataset);
                         }
-                        FileStream.Write("\r\n}");
+                        stream.Write("\r\n}");
                     }
-                    FileStream.Write("\r\n");
+                    stream.Write("\r\n");
                 }
                 // This closing brace is not matched by anything generated here. It closes a block
                 // that the copied ccpScript text is expected to open.
-                FileStream.WriteLine("}");
+                stream.WriteLine("}");
                 // The generator must be closed for buffered text to reach the file.
-                FileStream.Close();
+                stream.Close();
             }
             catch (Exception ex)
             {
                 // The file is closed, so it is not left locked, and the reason is kept for the
                 // caller.
-                if (FileStream != null) FileStream.Close();
+                if (stream != null) stream.Close();
                 ErrorMessage = ex.Message;
                 return false;
             }
