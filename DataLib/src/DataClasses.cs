@@ -468,7 +468,7 @@ namespace DataLib
         {
             // Message goes through its setter and is cut to 70 chars; PhoneNumber is stored
             // without checks.
-            Message = _strMess.Clone().ToString();
+            Message = _strMess;
             PhoneNumber = _phoneNumber;
         }
     }

@@ -160,42 +160,42 @@ namespace DataLib
 					item.RightOperand2 = NewName;
 				}
 			}
-			foreach (Operator item2 in thenArray)
+			foreach (Operator item in thenArray)
 			{
-				if (item2.LeftOperand1 is string && item2.LeftOperand1 as string == OldName)
+				if (item.LeftOperand1 is string && item.LeftOperand1 as string == OldName)
 				{
-					item2.LeftOperand1 = NewName;
+					item.LeftOperand1 = NewName;
 				}
-				if (item2.LeftOperand2 is string && item2.LeftOperand2 as string == OldName)
+				if (item.LeftOperand2 is string && item.LeftOperand2 as string == OldName)
 				{
-					item2.LeftOperand2 = NewName;
+					item.LeftOperand2 = NewName;
 				}
-				if (item2.RightOperand1 is string && item2.RightOperand1 as string == OldName)
+				if (item.RightOperand1 is string && item.RightOperand1 as string == OldName)
 				{
-					item2.RightOperand1 = NewName;
+					item.RightOperand1 = NewName;
 				}
-				if (item2.RightOperand2 is string && item2.RightOperand2 as string == OldName)
+				if (item.RightOperand2 is string && item.RightOperand2 as string == OldName)
 				{
-					item2.RightOperand2 = NewName;
+					item.RightOperand2 = NewName;
 				}
 			}
-			foreach (Operator item3 in elseArray)
+			foreach (Operator item in elseArray)
 			{
-				if (item3.LeftOperand1 is string && item3.LeftOperand1 as string == OldName)
+				if (item.LeftOperand1 is string && item.LeftOperand1 as string == OldName)
 				{
-					item3.LeftOperand1 = NewName;
+					item.LeftOperand1 = NewName;
 				}
-				if (item3.LeftOperand2 is string && item3.LeftOperand2 as string == OldName)
+				if (item.LeftOperand2 is string && item.LeftOperand2 as string == OldName)
 				{
-					item3.LeftOperand2 = NewName;
+					item.LeftOperand2 = NewName;
 				}
-				if (item3.RightOperand1 is string && item3.RightOperand1 as string == OldName)
+				if (item.RightOperand1 is string && item.RightOperand1 as string == OldName)
 				{
-					item3.RightOperand1 = NewName;
+					item.RightOperand1 = NewName;
 				}
-				if (item3.RightOperand2 is string && item3.RightOperand2 as string == OldName)
+				if (item.RightOperand2 is string && item.RightOperand2 as string == OldName)
 				{
-					item3.RightOperand2 = NewName;
+					item.RightOperand2 = NewName;
 				}
 			}
 		}

@@ -124,34 +124,34 @@ namespace DataLib
 
             if (Day != "-1")
             {
-                res += Convert.ToString(Day);
+                res += Day;
             }
             if (Month != "-1")
             {
                 res += (res!="") ? "." : "";
-                res += Convert.ToString(Month);
+                res += Month;
             }
             if (Year != "-1")
             {
                 res += (res != "") ? "." : "";
-                res += Convert.ToString(Year);
+                res += Year;
             }
             string date = res;
 
             if (Hour != "-1")
             {
                 res += (res != date) ? ":" : (res != "") ? " " : "";
-                res += Convert.ToString(Hour);
+                res += Hour;
             }
             if (Minute != "-1")
             {
                 res += (res != date) ? ":" : (res != "") ? " " : "";
-                res += Convert.ToString(Minute);
+                res += Minute;
             }
             if (Second != "-1")
             {
                 res += (res != date) ? ":" : (res != "") ? " " : "";
-                res += Convert.ToString(Second);
+                res += Second;
             }
 
             return res;

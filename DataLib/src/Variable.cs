@@ -55,7 +55,7 @@ namespace DataLib
         {
             this.Address = Address;
             this.SlotAddress = SlotAddress;
-            this.DataType = DataType; ;
+            this.DataType = DataType;
         }
 
         //------------------------------------------------------------
