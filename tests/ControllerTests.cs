@@ -128,7 +128,7 @@ public class ControllerTests
 
         PutInfo("[SPIDER PLC]\r\nint_start=abc\r\nfloat_count=12\r\n");
         service.UpdateSpiderInfo();
-        Assert.Equal("ok", service.PCLDriver.ErrorMessage);
+        Assert.Equal("ok", service.PLCDriver.ErrorMessage);
         Assert.Equal(-1, service.INT_start);
         Assert.Equal(12, service.FLT_count);
         Assert.Equal(400, service.INT_count);

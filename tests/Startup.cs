@@ -22,7 +22,7 @@ static class Startup
     public static PLC_SPIDER_API NewMainForm(out MainForm form)
     {
         form = new MainForm();
-        return MainForm.Service.PCLDriver;
+        return MainForm.Service.PLCDriver;
     }
 
     public static PLC_SPIDER_API NewDriver()

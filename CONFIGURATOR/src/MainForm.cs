@@ -26,9 +26,9 @@ namespace CONFIGURATOR
             Service.LogClear();
             Service.PortNum = 1;
             // Каждое присваивание заново инициализирует драйвер, поэтому пароль задаётся первым
-            Service.PCLDriver.Password = new byte[] { 0x21, 0x11, 0x6c, 0x86, 0xa1, 0x01, 0x4b, 0x6b, 0xfd, 0xd2, 0x97, 0x34, 0x20, 0x1c, 0xa4, 0x34 };
-            Service.PCLDriver.ChangePasswordMethod = AskPassword;
-            Service.PCLDriver.PortNum = Service.PortNum;
+            Service.PLCDriver.Password = new byte[] { 0x21, 0x11, 0x6c, 0x86, 0xa1, 0x01, 0x4b, 0x6b, 0xfd, 0xd2, 0x97, 0x34, 0x20, 0x1c, 0xa4, 0x34 };
+            Service.PLCDriver.ChangePasswordMethod = AskPassword;
+            Service.PLCDriver.PortNum = Service.PortNum;
         }
 
         private byte[] AskPassword()
@@ -42,7 +42,7 @@ namespace CONFIGURATOR
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Service.PCLDriver.Close();
+            Service.PLCDriver.Close();
         }
 
         //------------------------------------------------------------
@@ -119,7 +119,7 @@ namespace CONFIGURATOR
         {
             OpenFileDialog dialog = new OpenFileDialog();
             if (dialog.ShowDialog(this) == DialogResult.OK)
-                CheckDriverResult(Service.PCLDriver.SetLogic(dialog.FileName));
+                CheckDriverResult(Service.PLCDriver.SetLogic(dialog.FileName));
         }
 
         //------------------------------------------------------------
@@ -135,14 +135,14 @@ namespace CONFIGURATOR
         {
             Service.UpdateSpiderInfo();
             string state;
-            switch (Service.PCLDriver.GetState())
+            switch (Service.PLCDriver.GetState())
             {
                 case 0: state = "остановлен"; break;
                 case 1: state = "работает"; break;
                 case 2: state = "пауза"; break;
-                default: state = "неизвестно (" + Service.PCLDriver.ErrorMessage + ")"; break;
+                default: state = "неизвестно (" + Service.PLCDriver.ErrorMessage + ")"; break;
             }
-            DateTime time = Service.PCLDriver.GetSysTime();
+            DateTime time = Service.PLCDriver.GetSysTime();
             MessageBox.Show("Часы реального времени: " + GetFlagText(Service.rtc_enabled) +
                             "\nPIO: " + GetFlagText(Service.pio_enabled) +
                             "\nFlash: " + GetFlagText(Service.flash_enabled) +
@@ -163,27 +163,27 @@ namespace CONFIGURATOR
 
         private void startMenuItem_Click(object sender, EventArgs e)
         {
-            CheckDriverResult(Service.PCLDriver.SetStartState());
+            CheckDriverResult(Service.PLCDriver.SetStartState());
         }
 
         private void pauseMenuItem_Click(object sender, EventArgs e)
         {
-            CheckDriverResult(Service.PCLDriver.SetPauseState());
+            CheckDriverResult(Service.PLCDriver.SetPauseState());
         }
 
         private void stopMenuItem_Click(object sender, EventArgs e)
         {
-            CheckDriverResult(Service.PCLDriver.SetStopState());
+            CheckDriverResult(Service.PLCDriver.SetStopState());
         }
 
         private void timeMenuItem_Click(object sender, EventArgs e)
         {
-            CheckDriverResult(Service.PCLDriver.SetSysTime(DateTime.Now));
+            CheckDriverResult(Service.PLCDriver.SetSysTime(DateTime.Now));
         }
 
         private void resetMenuItem_Click(object sender, EventArgs e)
         {
-            CheckDriverResult(Service.PCLDriver.Reset());
+            CheckDriverResult(Service.PLCDriver.Reset());
         }
 
         /// <summary>
@@ -192,10 +192,10 @@ namespace CONFIGURATOR
         /// </summary>
         private void CheckDriverResult(bool result)
         {
-            if (result && Service.PCLDriver.ErrorMessage == "ok")
+            if (result && Service.PLCDriver.ErrorMessage == "ok")
                 return;
-            Service.LogAddMessage(this, Service.PCLDriver.ErrorMessage);
-            MessageBox.Show(Service.PCLDriver.ErrorMessage, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            Service.LogAddMessage(this, Service.PLCDriver.ErrorMessage);
+            MessageBox.Show(Service.PLCDriver.ErrorMessage, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         //------------------------------------------------------------
@@ -211,7 +211,7 @@ namespace CONFIGURATOR
                     continue;
                 debugItem item = new debugItem();
                 item.data = obj;
-                item.driver = Service.PCLDriver;
+                item.driver = Service.PLCDriver;
                 item.CreateViewer(debugPanel, 0, debugItems.Count * debugItem.width);
                 debugItems.Add(item);
             }

@@ -340,27 +340,27 @@ namespace CONFIGURATOR
 
 
 
-                if(!MainForm.Service.PCLDriver.SetConfig(Application.StartupPath + "\\PLC_Config.ini"))
+                if(!MainForm.Service.PLCDriver.SetConfig(Application.StartupPath + "\\PLC_Config.ini"))
                 {
-                    if(MessageBox.Show("При записи файла произошла ошибка:\n"+ MainForm.Service.PCLDriver.ErrorMessage + "\nВсе равно открыть редактор настроек?", "Ошибка", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
+                    if(MessageBox.Show("При записи файла произошла ошибка:\n"+ MainForm.Service.PLCDriver.ErrorMessage + "\nВсе равно открыть редактор настроек?", "Ошибка", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
                     {
                         this.DialogResult = DialogResult.None;
                         return;
                     }
 
                 }
-                if(!MainForm.Service.PCLDriver.SetEthernetConfig(Application.StartupPath + "\\PLC_EthConfig.ini"))
+                if(!MainForm.Service.PLCDriver.SetEthernetConfig(Application.StartupPath + "\\PLC_EthConfig.ini"))
                 {
-                    if (MessageBox.Show("При записи файла произошла ошибка:\n" + MainForm.Service.PCLDriver.ErrorMessage + "\nВсе равно открыть редактор настроек?", "Ошибка", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
+                    if (MessageBox.Show("При записи файла произошла ошибка:\n" + MainForm.Service.PLCDriver.ErrorMessage + "\nВсе равно открыть редактор настроек?", "Ошибка", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
                     {
                         this.DialogResult = DialogResult.None;
                         return;
                     }
                 
                 }
-                if(!MainForm.Service.PCLDriver.Reset())
+                if(!MainForm.Service.PLCDriver.Reset())
                 {
-                    if (MessageBox.Show("При перезагрузке произошла ошибка:\n" + MainForm.Service.PCLDriver.ErrorMessage + "\nВсе равно открыть редактор настроек?", "Ошибка", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
+                    if (MessageBox.Show("При перезагрузке произошла ошибка:\n" + MainForm.Service.PLCDriver.ErrorMessage + "\nВсе равно открыть редактор настроек?", "Ошибка", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
                     {
                         this.DialogResult = DialogResult.None;
                     }
@@ -375,9 +375,9 @@ namespace CONFIGURATOR
         {
             
 
-            if (!MainForm.Service.PCLDriver.GetConfig(Application.StartupPath + "\\PLC_Config.ini"))
+            if (!MainForm.Service.PLCDriver.GetConfig(Application.StartupPath + "\\PLC_Config.ini"))
             {
-                if (MessageBox.Show("При взаимодействии с контроллером произошла ошибка:\n" + MainForm.Service.PCLDriver.ErrorMessage + "\nВсе равно открыть редактор настроек?", "Ошибка", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
+                if (MessageBox.Show("При взаимодействии с контроллером произошла ошибка:\n" + MainForm.Service.PLCDriver.ErrorMessage + "\nВсе равно открыть редактор настроек?", "Ошибка", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
                 {
                     this.DialogResult = DialogResult.None;
                     return;
@@ -386,9 +386,9 @@ namespace CONFIGURATOR
                 return;
             }
 
-            if (!MainForm.Service.PCLDriver.GetEthernetConfig(Application.StartupPath + "\\PLC_EthConfig.ini"))
+            if (!MainForm.Service.PLCDriver.GetEthernetConfig(Application.StartupPath + "\\PLC_EthConfig.ini"))
             {
-                if (MessageBox.Show("При взаимодействии с контроллером произошла ошибка:\n" + MainForm.Service.PCLDriver.ErrorMessage + "\nВсе равно открыть редактор настроек?", "Ошибка", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
+                if (MessageBox.Show("При взаимодействии с контроллером произошла ошибка:\n" + MainForm.Service.PLCDriver.ErrorMessage + "\nВсе равно открыть редактор настроек?", "Ошибка", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
                 {
                     this.DialogResult = DialogResult.None;
                     return;

@@ -16,7 +16,7 @@ namespace DataLib
 	{
         public int PortNum;
 
-        public spiderprotocol.PLC_SPIDER_API PCLDriver;
+        public spiderprotocol.PLC_SPIDER_API PLCDriver;
 
 
         private ArrayList _DeviceTypeArray;
@@ -101,7 +101,7 @@ namespace DataLib
         //------------------------------------------------------------
         public Service()
         {
-            PCLDriver = new spiderprotocol.PLC_SPIDER_API();
+            PLCDriver = new spiderprotocol.PLC_SPIDER_API();
             DeviceTypeArray = new ArrayList();
 
             _int_count = 0;
@@ -126,7 +126,7 @@ namespace DataLib
             _tmr_count =  100;
 
             // The info file is read only after GetInfo reports success.
-            if(!PCLDriver.GetInfo("PLC_Info.dat"))
+            if(!PLCDriver.GetInfo("PLC_Info.dat"))
                 return;
 
             StreamReader sr = new StreamReader("PLC_Info.dat");
