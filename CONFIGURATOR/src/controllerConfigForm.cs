@@ -22,10 +22,7 @@ namespace CONFIGURATOR
         {
             byte[] data = System.Text.Encoding.Default.GetBytes(source);
             System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
-            byte[] result = md5.ComputeHash(System.Text.Encoding.Default.GetBytes(source));
-            
-            return result;
-        
+            return md5.ComputeHash(data);
         }
 
         private void button1_Click(object sender, EventArgs e)
